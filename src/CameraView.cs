@@ -1,0 +1,106 @@
+using UnityEngine;
+using System.Collections;
+
+public class CameraView : MonoBehaviour {
+
+	public GameObject[] car;
+	public float Value;
+	
+		public float TTtime;
+		public float DDelay;
+    	public GameObject Gate;
+		public Touch touch;
+		RaycastHit hit;
+		Ray myRay;
+		int myTouchCount;
+	public Camera camera;
+	
+	public GameObject SkipBtn;
+
+	// Use this for initialization
+	void Start () {
+	// After nine seconds DestroySound turns the car audio sources back on.
+	StartCoroutine("DestroySound");
+	
+	PlayerPrefs.SetInt("selectionOn",0);
+	PlayerPrefs.SetInt("selection",1);
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// selectionOn 0 keeps the skip button hidden; Start and the skip both set it to 0.
+		if(PlayerPrefs.GetInt("selectionOn")==0)
+		{
+		SkipBtn.SetActive(false);
+		}
+		
+			for(int n=0;n<Input.touchCount;n++)
+				{
+				touch=Input.GetTouch(n);
+			
+				myRay = camera.ScreenPointToRay(touch.position);
+				if(Physics.Raycast(myRay, out hit))
+				{					
+					if(Input.GetTouch(n).phase==TouchPhase.Began)
+					{
+						// Skipping turns the car audio on at once instead of after the nine-second
+						// wait.
+						if(hit.collider.gameObject == SkipBtn.gameObject)
+						{
+							Debug.Log("abc");
+							SkipBtn.SetActive(false);
+							PlayerPrefs.SetInt("selectionOn",0);
+							PlayerPrefs.SetInt("selection",1);
+							destroysound1();
+						}
+					}
+				
+					if(Input.GetTouch(n).phase==TouchPhase.Canceled)
+					{
+						if(hit.collider.gameObject==this.gameObject)
+						{
+							gameObject.GetComponent<SpriteRenderer>().color = new Color (1,1,1,1);
+						}	
+					}
+				
+								
+					if(Input.GetTouch(n).phase==TouchPhase.Ended)
+					{
+					
+						gameObject.GetComponent<SpriteRenderer>().color = new Color (1,1,1,1);
+					}
+				}
+			}
+	}
+	 
+	/// <summary>
+	/// Expects car to hold at least four entries, each with an AudioSource.
+	/// </summary>
+	void destroysound()
+	{
+		car[0].GetComponent<AudioSource>().enabled=false;
+		car[1].GetComponent<AudioSource>().enabled=false;
+		car[2].GetComponent<AudioSource>().enabled=false;
+		car[3].GetComponent<AudioSource>().enabled=false;
+		
+	}
+	
+	void destroysound1()
+	{
+		car[0].GetComponent<AudioSource>().enabled=true;
+		car[1].GetComponent<AudioSource>().enabled=true;
+		car[2].GetComponent<AudioSource>().enabled=true;
+		car[3].GetComponent<AudioSource>().enabled=true;
+	}
+
+IEnumerator DestroySound()
+	{
+	yield return new WaitForSeconds (9.0f);
+
+			destroysound1();
+	StopCoroutine("DestroySound");
+	}
+	
+}

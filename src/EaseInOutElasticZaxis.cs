@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class EaseInOutElasticZaxis : MonoBehaviour {
+
+	public float Value;
+
+    public float TTtime;
+    public float DDelay;
+    public GameObject Gate;
+
+    
+// Use this for initialization
+    void Start()
+    {
+        // Moves Gate's z to Value and back endlessly, each leg TTtime seconds.
+        iTween.MoveTo(Gate, iTween.Hash("z", Value, "easeType", iTween.EaseType.easeInOutElastic, "loopType", iTween.LoopType.pingPong, "time", TTtime,"delay",DDelay));
+
+
+    }
+}
