@@ -20,9 +20,10 @@ public class CameraView : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	// After nine seconds DestroySound turns the car audio sources back on.
+	destroysound();
 	StartCoroutine("DestroySound");
 	
-	PlayerPrefs.SetInt("selectionOn",0);
+	PlayerPrefs.SetInt("selectionOn",1);
 	PlayerPrefs.SetInt("selection",1);
 
 	}
@@ -30,7 +31,7 @@ public class CameraView : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// selectionOn 0 keeps the skip button hidden; Start and the skip both set it to 0.
+		// selectionOn 0 keeps the skip button hidden; Start sets it to 1 and the skip to 0.
 		if(PlayerPrefs.GetInt("selectionOn")==0)
 		{
 		SkipBtn.SetActive(false);

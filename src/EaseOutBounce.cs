@@ -12,8 +12,8 @@ public class EaseOutBounce : MonoBehaviour {
 // Use this for initialization
     void Start()
     {
-        // Moves Gate's y to Value once with an elastic overshoot, not a bounce.
-        iTween.MoveTo(Gate, iTween.Hash("y", Value, "easeType", iTween.EaseType.easeOutElastic, "loopType", iTween.LoopType.none, "time", TTtime,"delay",DDelay));
+        // Moves Gate's y to Value once, bouncing at the end, after DDelay.
+        iTween.MoveTo(Gate, iTween.Hash("y", Value, "easeType", iTween.EaseType.easeOutBounce, "loopType", iTween.LoopType.none, "time", TTtime,"delay",DDelay));
 
 
     }

@@ -155,7 +155,7 @@ public class touchnitro : MonoBehaviour {
 				}
 				if(hit.collider.transform == insufficientCashDialog)
 				{
-					unlockCashDialog.gameObject.SetActive(false);
+					insufficientCashDialog.gameObject.SetActive(false);
 				}
 				
 				}
