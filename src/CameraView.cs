@@ -19,9 +19,9 @@ public class CameraView : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	// After nine seconds DestroySound turns the car audio sources back on.
-	destroysound();
-	StartCoroutine("DestroySound");
+	// After nine seconds EnableCarSoundLater turns the car audio sources back on.
+	disableCarSound();
+	StartCoroutine("EnableCarSoundLater");
 	
 	PlayerPrefs.SetInt("selectionOn",1);
 	PlayerPrefs.SetInt("selection",1);
@@ -54,7 +54,7 @@ public class CameraView : MonoBehaviour {
 							SkipBtn.SetActive(false);
 							PlayerPrefs.SetInt("selectionOn",0);
 							PlayerPrefs.SetInt("selection",1);
-							destroysound1();
+							enableCarSound();
 						}
 					}
 				
@@ -79,7 +79,7 @@ public class CameraView : MonoBehaviour {
 	/// <summary>
 	/// Expects car to hold at least four entries, each with an AudioSource.
 	/// </summary>
-	void destroysound()
+	void disableCarSound()
 	{
 		car[0].GetComponent<AudioSource>().enabled=false;
 		car[1].GetComponent<AudioSource>().enabled=false;
@@ -88,7 +88,7 @@ public class CameraView : MonoBehaviour {
 		
 	}
 	
-	void destroysound1()
+	void enableCarSound()
 	{
 		car[0].GetComponent<AudioSource>().enabled=true;
 		car[1].GetComponent<AudioSource>().enabled=true;
@@ -96,12 +96,12 @@ public class CameraView : MonoBehaviour {
 		car[3].GetComponent<AudioSource>().enabled=true;
 	}
 
-IEnumerator DestroySound()
+IEnumerator EnableCarSoundLater()
 	{
 	yield return new WaitForSeconds (9.0f);
 
-			destroysound1();
-	StopCoroutine("DestroySound");
+			enableCarSound();
+	StopCoroutine("EnableCarSoundLater");
 	}
 	
 }
