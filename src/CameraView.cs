@@ -62,7 +62,7 @@ public class CameraView : MonoBehaviour {
 					{
 						if(hit.collider.gameObject==this.gameObject)
 						{
-							gameObject.GetComponent<SpriteRenderer>().color = new Color (1,1,1,1);
+							gameObject.GetComponent<SpriteRenderer>().color = Color.white;
 						}	
 					}
 				
@@ -70,7 +70,7 @@ public class CameraView : MonoBehaviour {
 					if(Input.GetTouch(n).phase==TouchPhase.Ended)
 					{
 					
-						gameObject.GetComponent<SpriteRenderer>().color = new Color (1,1,1,1);
+						gameObject.GetComponent<SpriteRenderer>().color = Color.white;
 					}
 				}
 			}
